@@ -1,10 +1,6 @@
 using Microsoft.AspNetCore.Mvc;
-using GALREVAN.FileManagementService.Entities;
 using GALREVAN.Framework.Common;
-using GALREVAN.Framework.MvcModules.Extensions;
 using GALREVAN.Identity.Business;
-using GALREVAN.Identity.Common.Constants;
-using GALREVAN.Identity.Entities;
 using GALREVAN.PersonalizationService.Business.MyFavorite;
 using GALREVAN.PersonalizationService.Entities;
 using GALREVAN.PersonalizationService.Models.MyFavorite;

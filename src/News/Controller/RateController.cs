@@ -5,7 +5,6 @@ using GALREVAN.Framework.MvcModules;
 using GALREVAN.Identity.Business;
 using GALREVAN.Identity.DB.Entities;
 using GALREVAN.PortalMVC.Controller;
-using GALREVAN.RatingService.Apis;
 using GALREVAN.RatingService.Business;
 using GALREVAN.RatingService.Entities;
 using GALREVAN.RatingService.Models;
@@ -115,7 +114,8 @@ namespace GALREVAN.PortalModules.News.Controller
             string secretKey = _configuration["ReCaptchaConfiguration:SecretKey"];
             var client = new WebClient();
 
-            var result = client.DownloadString($"https://www.google.com/recaptcha/api/siteverify?secret={Uri.EscapeDataString(secretKey ?? string.Empty)}&response={Uri.EscapeDataString(recaptchaResponse ?? string.Empty)}");
+            var verifyUrl = _configuration["ReCaptchaConfiguration:VerifyUrl"] ?? "https://www.google.com/recaptcha/api/siteverify";
+            var result = client.DownloadString($"{verifyUrl}?secret={Uri.EscapeDataString(secretKey ?? string.Empty)}&response={Uri.EscapeDataString(recaptchaResponse ?? string.Empty)}");
             return JsonConvert.DeserializeObject<RecaptchaResult>(result);
         }
 

@@ -4,7 +4,6 @@ using GALREVAN.Framework.MvcModules;
 using GALREVAN.NewsMng.Business.Models;
 using GALREVAN.PortalMng.Business.Models;
 using GALREVAN.Dictionary.Entities;
-using GALREVAN.Dictionary.Entities.Enums;
 
 namespace GALREVAN.PortalModules.News.Models;
 public class UiTagViewModel : ModuleViewModel

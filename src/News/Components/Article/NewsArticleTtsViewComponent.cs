@@ -32,7 +32,7 @@ namespace GALREVAN.PortalModules.News.Components.Article
                 return null;
             }
 
-            var article = await GetViewData<ArticleResponseModel>(
+            var article = await GetViewData(
                 async () =>
                 {
                     return await _portalArticleService.FindPortalArticleAsync(this.GetApplicationId(), articleId, purgeCacheStr == "true");

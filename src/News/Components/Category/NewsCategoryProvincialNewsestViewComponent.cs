@@ -4,7 +4,6 @@ using GALREVAN.Framework.MvcModules;
 using GALREVAN.PortalModules.Base.Business;
 using GALREVAN.PortalModules.News.Components.Block;
 using GALREVAN.PortalModules.News.Models;
-using GALREVAN.PortalModules.News.Utils;
 using GALREVAN.PortalMng.Business.Models;
 using GALREVAN.NewsMng.Business.Models;
 using GALREVAN.PortalNewsMng.Business;

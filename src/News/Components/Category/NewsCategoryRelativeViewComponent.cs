@@ -6,7 +6,6 @@ using Microsoft.AspNetCore.Mvc;
 using GALREVAN.Framework.Common;
 using GALREVAN.PortalModules.Base.Business;
 using GALREVAN.Framework.MvcModules;
-using GALREVAN.PortalModules.News.Business;
 using GALREVAN.PortalModules.News.Models;
 using Weikio.PluginFramework.Abstractions;
 using GALREVAN.PortalNewsMng.Business;

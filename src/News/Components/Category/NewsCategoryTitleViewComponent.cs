@@ -1,5 +1,4 @@
 using Microsoft.AspNetCore.Mvc;
-using GALREVAN.Dictionary.SystemParameters.Business;
 using GALREVAN.FileManagementService.Business;
 using GALREVAN.Framework.Common;
 using GALREVAN.Framework.MvcModules;
@@ -9,7 +8,6 @@ using GALREVAN.PortalModules.News.Models;
 using GALREVAN.PortalNewsMng.Business;
 using GALREVAN.PortalNewsMng.Business.Models;
 using GALREVAN.RatingService.Business;
-using GALREVAN.RatingService.Models.Rating;
 using Weikio.PluginFramework.Abstractions;
 using GALREVAN.Framework.Common.Extensions;
 using System.Collections.Generic;

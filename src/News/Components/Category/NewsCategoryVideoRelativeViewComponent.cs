@@ -1,6 +1,5 @@
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Primitives;
-using GALREVAN.Dictionary.SystemParameters.Business;
 using GALREVAN.FileManagementService.Business;
 using GALREVAN.Framework.Common;
 using GALREVAN.Framework.MvcModules;

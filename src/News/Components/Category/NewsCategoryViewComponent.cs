@@ -1,5 +1,4 @@
 using Microsoft.AspNetCore.Mvc;
-using GALREVAN.Dictionary.SystemParameters.Business;
 using GALREVAN.Framework.Common;
 using GALREVAN.Framework.MvcModules;
 using GALREVAN.PortalModules.Base.Business;

@@ -4,11 +4,9 @@ using GALREVAN.Framework.Entities.Enums;
 using GALREVAN.FileManagementService.Business;
 using GALREVAN.Metadata.Models.Query;
 using GALREVAN.NewsMng.Business.Models;
-using GALREVAN.NewsMng.Business.Services;
 using GALREVAN.PortalModules.Base.Business;
 using GALREVAN.PortalModules.News.Models;
-using GALREVAN.PortalMVC.Configs;
-using GALREVAN.PortalMVC.Models;
+using GALREVAN.Framework.MvcModules;
 using GALREVAN.PortalMng.Business;
 using GALREVAN.PortalMng.Business.Models;
 using GALREVAN.PortalNewsMng.Business;
@@ -26,7 +24,7 @@ public class NewspaperArticleViewComponent : BaseModuleComponent
         IServiceProvider serviceProvider,
         IPluginCatalog pluginCatalog,
         IPortalSettingService portalSettingService,
-        TenantSetting tenantSetting,
+        TenantSettings tenantSetting,
         IPortalArticleService portalArticleService,
         IFileService fileService
     )
@@ -145,7 +143,7 @@ public class NewspaperArticleViewComponent : BaseModuleComponent
         };
         viewModel.PortalSetting = portalSetting;
         defaultConfig.ArticleConfig.ImgProxyPortalSetting = viewModel.ImgProxyPortalSetting;
-        defaultConfig.ArticleConfig.ImageProfile = "portrait";
+        defaultConfig.ArticleConfig.ImageProfile = Common.Components.ImageProfileEnum.portrait;
 
         var path = GetViewPath(defaultViewModel, "NewspaperArticle", "NewspaperArticle.cshtml");
         return View(path, viewModel);

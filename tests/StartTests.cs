@@ -1,0 +1,26 @@
+using System.Net;
+
+namespace GALREVAN.PortalModules.Tests
+{
+    public class StartTests : IClassFixture<PortalHost>
+    {
+        private readonly PortalHost _host;
+        public StartTests(PortalHost host) => _host = host;
+
+        [Fact]
+        public async Task ModuleByFullNameRendersTheArticleOfTheQuery()
+        {
+            var (status, body) = await _host.RenderAsync("GALREVAN.PortalModules.Article.Components.ArticleTitle", "articleId=" + PortalHost.FirstArticle);
+            Assert.Equal(HttpStatusCode.OK, status);
+            Assert.Contains("Hội nghị chính trị số 1", body);
+        }
+
+        [Fact]
+        public async Task ModuleReturningNullLeavesAnEmptySlot()
+        {
+            var (status, body) = await _host.RenderAsync("GALREVAN.PortalModules.Article.Components.ArticleTitle");
+            Assert.Equal(HttpStatusCode.OK, status);
+            Assert.Equal("", body);
+        }
+    }
+}
