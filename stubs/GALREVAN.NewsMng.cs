@@ -19,6 +19,7 @@ namespace GALREVAN.NewsMng.Business.Models
         public string ImageUrl { get; set; }
         public List<string> Keywords { get; set; } = new();
         public Guid? MainCategoryId { get; set; }
+        public CategoryResponseModel MainCategory { get; set; }
         public List<Guid> CategoryIds { get; set; } = new();
         public List<Guid> RelatedArticleIds { get; set; } = new();
         public DateTime? PublishStartDate { get; set; }

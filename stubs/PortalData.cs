@@ -19,12 +19,19 @@ namespace GALREVAN.Stubs
         public List<IdmUser> Users { get; set; } = new();
         public WebPortalSetting PortalSetting { get; set; } = new();
 
-        public static PortalData Load(string path) =>
-            JsonSerializer.Deserialize<PortalData>(File.ReadAllText(path), new JsonSerializerOptions
+        public static PortalData Load(string path)
+        {
+            var data = JsonSerializer.Deserialize<PortalData>(File.ReadAllText(path), new JsonSerializerOptions
             {
                 PropertyNameCaseInsensitive = true,
                 Converters = { new JsonStringEnumConverter() }
             });
+            foreach (var article in data.Articles.Where(x => x.MainCategoryId.HasValue))
+            {
+                article.MainCategory = data.FindCategory(article.MainCategoryId.Value);
+            }
+            return data;
+        }
 
         public PortalArticleModel FindArticle(Guid id) => Articles.FirstOrDefault(x => x.Id == id);
 
