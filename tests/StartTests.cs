@@ -10,17 +10,24 @@ namespace GALREVAN.PortalModules.Tests
         [Fact]
         public async Task ModuleByFullNameRendersTheArticleOfTheQuery()
         {
-            var (status, body) = await _host.RenderAsync("GALREVAN.PortalModules.Article.Components.ArticleTitle", "articleId=" + PortalHost.FirstArticle);
+            var (status, body) = await _host.RenderAsync("Article.Components.ArticleTitle", "articleId=" + PortalHost.Article(1));
             Assert.Equal(HttpStatusCode.OK, status);
-            Assert.Contains("Hội nghị chính trị số 1", body);
+            Assert.Contains("Hội nghị chính trị số 1</h1>", body);
         }
 
         [Fact]
         public async Task ModuleReturningNullLeavesAnEmptySlot()
         {
-            var (status, body) = await _host.RenderAsync("GALREVAN.PortalModules.Article.Components.ArticleTitle");
+            var (status, body) = await _host.RenderAsync("Article.Components.ArticleTitle");
             Assert.Equal(HttpStatusCode.OK, status);
             Assert.Equal("", body);
+        }
+
+        [Fact]
+        public async Task OtherFailureOfAModuleStaysAnError()
+        {
+            var (status, _) = await _host.RenderAsync("Article.Components.ArticleFooter");
+            Assert.Equal(HttpStatusCode.InternalServerError, status);
         }
     }
 }
