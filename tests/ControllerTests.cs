@@ -29,7 +29,7 @@ namespace GALREVAN.PortalModules.Tests
         [Theory]
         [InlineData("News.Components.Category.NewsCategoryProvincialNewsest", "categoryCode=thoi-su&pageSize=3")]
         [InlineData("News.Components.Category.NewsCategoryVideoRelative", "categoryCode=video&pageSize=2")]
-        [InlineData("News.Components.Search.NewsSearchContent", "keyword=hội&type=1&pageSize=4")]
+        [InlineData("News.Components.Search.NewsSearchContent", "keyword=hội&type=1&category=c0000000-0000-0000-0000-000000000002&pageSize=4")]
         public async Task LoadMoreContinuesTheListOfTheButton(string module, string query)
         {
             var (_, firstPage) = await _host.RenderAsync(module, query);
