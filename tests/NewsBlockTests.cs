@@ -110,5 +110,13 @@ namespace GALREVAN.PortalModules.Tests
             Assert.StartsWith(" ArticleItemTitleNumber\" data-image-profile=\"featured_articles\"", articles);
             Assert.StartsWith(" ArticleItemImageLeft\"", featured);
         }
+
+        [Fact]
+        public async Task ViewOfTheConfigChoosesAnotherViewOfTheFolder()
+        {
+            var (_, body) = await _host.RenderAsync("News.Components.Block.NewsBlock", moduleViewModel: PortalHost.Config(("View", "NewsBlockDefault.cshtml")));
+            Assert.Contains("<section class=\"module\">", body);
+            Assert.DoesNotContain("news-block", body);
+        }
     }
 }
