@@ -15,9 +15,6 @@ namespace GALREVAN.FileManagementService.Entities
 {
     public class FileEntity
     {
-        public Guid Id { get; set; }
-        public string Name { get; set; }
-        public string Url { get; set; }
     }
 }
 
@@ -25,8 +22,5 @@ namespace GALREVAN.Dictionary.Entities
 {
     public class SysParam
     {
-        public Guid Id { get; set; }
-        public string Code { get; set; }
-        public string Name { get; set; }
     }
 }

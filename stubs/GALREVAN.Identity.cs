@@ -9,7 +9,6 @@ namespace GALREVAN.Identity.DB.Entities
     {
         public Guid UserId { get; set; }
         public string UserName { get; set; }
-        public string FullName { get; set; }
     }
 }
 

@@ -16,7 +16,6 @@ namespace GALREVAN.NewsMng.Business.Models
         public string Author { get; set; }
         public string Source { get; set; }
         public string SeoUri { get; set; }
-        public string ImageUrl { get; set; }
         public List<string> Keywords { get; set; } = new();
         public Guid? MainCategoryId { get; set; }
         public CategoryResponseModel MainCategory { get; set; }
