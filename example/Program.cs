@@ -13,7 +13,6 @@ using GALREVAN.PortalMVC.Business;
 using GALREVAN.PortalNewsMng.Business;
 using GALREVAN.RatingService.Business;
 using GALREVAN.Stubs;
-using Microsoft.AspNetCore.Mvc.ViewComponents;
 using Microsoft.Extensions.WebEncoders;
 using Weikio.PluginFramework.Abstractions;
 
@@ -42,7 +41,6 @@ foreach (var plugin in pluginCatalog.GetPlugins())
 {
     mvc.AddApplicationPart(plugin.Assembly);
 }
-services.AddSingleton<IViewComponentInvokerFactory, ModuleInvokerFactory>();
 services.Configure<WebEncoderOptions>(x => x.TextEncoderSettings = new TextEncoderSettings(UnicodeRanges.All));
 
 services.AddAuthentication(HeaderSignInHandler.SchemeName)

@@ -78,8 +78,9 @@ namespace GALREVAN.PortalModules.Tests
             var (status, body) = await _host.RenderAsync(module, moduleViewModel: PortalHost.Config(("Id", PortalHost.Article(3))));
             Assert.Equal(HttpStatusCode.OK, status);
             Assert.Contains("<h2>Khối tin</h2>", body);
-            (status, _) = await _host.RenderAsync(module, moduleViewModel: PortalHost.Config(("Id", "không-phải-id")));
-            Assert.Equal(HttpStatusCode.InternalServerError, status);
+            (status, body) = await _host.RenderAsync(module, moduleViewModel: PortalHost.Config(("Id", "không-phải-id")));
+            Assert.Equal(HttpStatusCode.OK, status);
+            Assert.Equal("", body);
         }
 
         [Theory]
@@ -88,6 +89,10 @@ namespace GALREVAN.PortalModules.Tests
         [InlineData("Article.Components.ArticleAuthor", "")]
         [InlineData("Article.Components.ArticleAuthor", "articleId=abc")]
         [InlineData("Article.Components.Category", "pageNumber=2")]
+        [InlineData("Article.Components.ArticleReference", "articleId=abc")]
+        [InlineData("Article.Components.ArticleRelative", "")]
+        [InlineData("Article.Components.ArticleSocial", "articleId=abc")]
+        [InlineData("Article.Components.ArticleCategory", "articleId=a0000000-0000-0000-0000-000000000999")]
         public async Task MissingOrMalformedIdGivesAnEmptySlot(string module, string query)
         {
             var (status, body) = await _host.RenderAsync(module, query);

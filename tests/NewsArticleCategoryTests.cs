@@ -49,6 +49,7 @@ namespace GALREVAN.PortalModules.Tests
         [InlineData("NewsArticleAuthor", "articleId=abc")]
         [InlineData("NewsArticleBreadcrumb", "articleId=abc")]
         [InlineData("NewsArticleTts", "")]
+        [InlineData("NewsArticleBreadcrumb", "articleId=a0000000-0000-0000-0000-000000000999")]
         public async Task NewsArticleModuleWithoutAValidArticleIdGivesAnEmptySlot(string module, string query)
         {
             var (status, body) = await _host.RenderAsync(News + "Article." + module, query);
@@ -121,6 +122,23 @@ namespace GALREVAN.PortalModules.Tests
             Assert.Contains("<a href=\"/dia-phuong\">Địa phương</a>", body);
         }
 
+        [Theory]
+        [InlineData("NewsCategoryTitle")]
+        [InlineData("NewsCategoryProvincialTitle")]
+        [InlineData("NewsCategoryRegionBanner")]
+        public async Task CategoryTitleWhoseMainCategoryIsGoneShowsTheCategoryItself(string module)
+        {
+            var missing = Guid.NewGuid();
+            var id = Guid.NewGuid();
+            _host.Data.Categories.Add(new NewsMng.Business.Models.CategoryResponseModel
+            {
+                Id = id, ParentId = missing, Code = "mat-goc-" + module, Name = "Mất gốc", SeoUri = "/mat-goc", CompletePath = $"{missing}/{id}"
+            });
+            var (status, body) = await _host.RenderAsync(News + "Category." + module, "categoryCode=mat-goc-" + module);
+            Assert.Equal(HttpStatusCode.OK, status);
+            Assert.Contains("<a href=\"/mat-goc\">Mất gốc</a>", body);
+        }
+
         [Fact]
         public async Task NewsCategoryRelativeListsTheSubCategoriesByCode()
         {
@@ -135,11 +153,15 @@ namespace GALREVAN.PortalModules.Tests
         [InlineData("NewsCategoryVideoRelative", "&pageNumber=2&pageSize=5", 5, 5)]
         public async Task NewsestAndVideoRelativeArePagedWithTheButtonCarryingThePagination(string module, string paging, int pageSize, int totalPages)
         {
+            (_host.Data.PortalSetting.ImgProxyHost, _host.Data.PortalSetting.ImgProxyKey, _host.Data.PortalSetting.ImgProxySalt) = ("anh.example", "khoa-ky-anh", "muoi-ky-anh");
             var (_, body) = await _host.RenderAsync(News + "Category." + module, "categoryCode=thoi-su" + paging);
             Assert.Equal(pageSize, body.Split("<article ").Length - 1);
             Assert.Contains($"data-page-size=\"{pageSize}\"", body);
             Assert.Contains($"data-total-pages=\"{totalPages}\" data-total-records=\"21\"", body);
             Assert.Contains("data-category-codes=\"[&quot;thoi-su&quot;,&quot;thoi-su-chinh-tri&quot;,&quot;thoi-su-xa-hoi&quot;]\"", body);
+            Assert.Contains("&quot;ImgProxyHost&quot;:&quot;anh.example&quot;", body);
+            Assert.DoesNotContain("khoa-ky-anh", body);
+            Assert.DoesNotContain("muoi-ky-anh", body);
         }
 
         [Fact]

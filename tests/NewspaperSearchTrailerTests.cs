@@ -53,10 +53,12 @@ namespace GALREVAN.PortalModules.Tests
         [Fact]
         public async Task SearchLoadMoreButtonCarriesTheSameFilter()
         {
+            _host.Data.PortalSetting.ImgProxyKey = "khoa-ky-anh";
             var (_, body) = await _host.RenderAsync("News.Components.Search.NewsSearchContent", "keyword=hội&type=1&pageSize=5");
             Assert.Contains("data-filter=\"{&quot;Title&quot;:&quot;hội&quot;,&quot;ContentTypeObj&quot;:&quot;1&quot;}\"", body);
             Assert.Contains("data-workflow-states=\"[&quot;\\u0110\\u00E3 xu\\u1EA5t b\\u1EA3n&quot;]\"", body);
             Assert.Contains("data-total-pages=\"3\"", body);
+            Assert.DoesNotContain("khoa-ky-anh", body);
         }
 
         [Theory]

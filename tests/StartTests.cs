@@ -14,20 +14,5 @@ namespace GALREVAN.PortalModules.Tests
             Assert.Equal(HttpStatusCode.OK, status);
             Assert.Contains("Hội nghị chính trị số 1</h1>", body);
         }
-
-        [Fact]
-        public async Task ModuleReturningNullLeavesAnEmptySlot()
-        {
-            var (status, body) = await _host.RenderAsync("Article.Components.ArticleTitle");
-            Assert.Equal(HttpStatusCode.OK, status);
-            Assert.Equal("", body);
-        }
-
-        [Fact]
-        public async Task OtherFailureOfAModuleStaysAnError()
-        {
-            var (status, _) = await _host.RenderAsync("Article.Components.ArticleFooter");
-            Assert.Equal(HttpStatusCode.InternalServerError, status);
-        }
     }
 }

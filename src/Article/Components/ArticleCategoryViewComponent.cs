@@ -26,9 +26,10 @@ namespace GALREVAN.PortalModules.Article.Components
         {
             var id = HttpContext.Request.Query["articleId"];
             var purgeCache = HttpContext.Request.Query["purgeCache"];
-            if (!System.Guid.TryParse((string)id, out var articleId)) return null;
+            if (!System.Guid.TryParse((string)id, out var articleId)) return Content(string.Empty);
 
             var article = await _portalArticleService.FindArticleAsync(this.GetApplicationId(), articleId, purgeCache == "true");
+            if (article?.MainCategoryId == null) return Content(string.Empty);
             var articleOfCategory = await _portalArticleService.GetArticlesByCategoryAsync(this.GetApplicationId(), article.MainCategoryId.Value, new PublishedArticleQueryModel());
 
             var returnModel = await Process(moduleViewModel);

@@ -28,8 +28,12 @@ namespace GALREVAN.PortalModules.Article.Components
             var articleId = Request.Query["articleId"];
             var purgeCache = Request.Query["purgeCache"];
 
-            var article = await _portalArticleService.FindArticleAsync(GetApplicationId(), new Guid(articleId),
-                Convert.ToBoolean(purgeCache));
+            if (!Guid.TryParse(articleId, out var id))
+            {
+                return Content(string.Empty);
+            }
+            var article = await _portalArticleService.FindArticleAsync(GetApplicationId(), id,
+                purgeCache == "true");
 
             // Get content
             var viewModel = await Process(moduleViewModel);

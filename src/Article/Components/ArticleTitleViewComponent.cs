@@ -28,7 +28,7 @@ namespace GALREVAN.PortalModules.Article.Components
             StringValues articleId = Request.Query["articleId"], purgaCache = Request.Query["purgeCache"];
             if (!Guid.TryParse(articleId, out Guid idGuid))
             {
-                return null; 
+                return Content(string.Empty);
             }
             var article = await _portalArticleService.FindArticleAsync(base.GetApplicationId(), idGuid, purgaCache == "true");
             var viewModel = await Process(moduleViewModel);

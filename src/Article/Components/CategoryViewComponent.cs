@@ -35,7 +35,7 @@ namespace GALREVAN.PortalModules.Article.Components
             }
             if (!Guid.TryParse(categoryId, out Guid idGuid))
             {
-                return null;
+                return Content(string.Empty);
             }
 
             IEnumerable<ArticleResponseModel> listArticle =  await _portalArticleService.GetArticlesByCategoryAsync(GetApplicationId(), idGuid, new PublishedArticleQueryModel() {PageSize = 10, CurrentPage= pageNumber });

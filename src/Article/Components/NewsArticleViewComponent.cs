@@ -25,7 +25,11 @@ namespace GALREVAN.PortalModules.Article.Components
         {
             ModuleViewModel viewModel = await Process(moduleViewModel);
             string idValue = base.GetMetaFieldValue(viewModel.ModuleConfig, "Id");
-            await _articleService.FindAsync(base.GetApplicationId(), new Guid(idValue));
+            if (!Guid.TryParse(idValue, out Guid idGuid))
+            {
+                return Content(string.Empty);
+            }
+            await _articleService.FindAsync(base.GetApplicationId(), idGuid);
             string viewPath = GetViewPath(viewModel, "Article", "Article.cshtml");
             return View(viewPath, viewModel);
         }

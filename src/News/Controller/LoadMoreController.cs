@@ -80,6 +80,8 @@ public class LoadMoreController : BaseMvcController
                 PublishDateTo = publishDateTo,
             });
             var portalSetting = await _portalSettingService.GetPortalSetting(GetApplicationId());
+            imgProxyPortalSetting.ImgProxyKey = portalSetting.ImgProxyKey;
+            imgProxyPortalSetting.ImgProxySalt = portalSetting.ImgProxySalt;
             var news = new List<NewsArticleItemViewModel>();
             if (res != null)
             {

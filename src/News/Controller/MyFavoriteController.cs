@@ -100,7 +100,7 @@ public class MyFavoriteController : BaseMvcController
                 LinkUrl = myHistoryEntity.LinkUrl
             }
         );
-        var history =  result.Content?.FirstOrDefault(history => history.LinkUrl == myHistoryEntity.LinkUrl && !myHistoryEntity.IsFavorite);
+        var history =  result.Content?.FirstOrDefault(history => history.LinkUrl == myHistoryEntity.LinkUrl && !history.IsFavorite);
         if (history != null)
         {
             history.CreatedOnDate = DateTime.Now;

@@ -25,7 +25,11 @@ namespace GALREVAN.PortalModules.NewsArticle.Components
             var viewModel = await Process(moduleViewModel);
 
             var articleId = GetMetaFieldValue(viewModel.ModuleConfig, "Id");
-            await _articleService.FindAsync(GetApplicationId(), new Guid(articleId));
+            if (!Guid.TryParse(articleId, out var id))
+            {
+                return Content(string.Empty);
+            }
+            await _articleService.FindAsync(GetApplicationId(), id);
 
             var viewPath = GetViewPath(viewModel, "Article", "Article.cshtml");
             return View(viewPath, viewModel);

@@ -47,7 +47,7 @@ namespace GALREVAN.PortalModules.News.Components.Article
             viewModel = await GetViewModel(viewModel);
             if (viewModel == null)
             {
-                return null;
+                return Content(string.Empty);
             }
             var viewPath = this.GetViewPath(viewModel, ModuleName, $"{ModuleName}.cshtml");
             return View(viewPath, viewModel);

@@ -57,6 +57,10 @@ namespace GALREVAN.PortalModules.News.Components.Article
             }
 
             viewModel.ArticleModel = await GetViewData(async () => await _portalArticleService.FindPortalArticleAsync(GetApplicationId(), articleId, true, purgeCacheStr == "true"), "FindPortalArticleAsync" + articleId);
+            if (viewModel.ArticleModel == null)
+            {
+                return null;
+            }
 
             Guid mainCategoryId = viewModel.ArticleModel.MainCategoryId ?? Guid.Empty;
             CategoryResponseModel mainCategory = await _portalCategoryService.FindCategoryAsync(GetApplicationId(), mainCategoryId);

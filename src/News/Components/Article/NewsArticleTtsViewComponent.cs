@@ -29,7 +29,7 @@ namespace GALREVAN.PortalModules.News.Components.Article
             var purgeCacheStr = Request.Query["purgeCache"];
             if (!Guid.TryParse(articleIdStr, out articleId))
             {
-                return null;
+                return Content(string.Empty);
             }
 
             var article = await GetViewData(

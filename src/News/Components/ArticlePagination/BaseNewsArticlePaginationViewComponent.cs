@@ -76,7 +76,8 @@ namespace GALREVAN.PortalModules.News.Components.ArticlePagination
                 PublishDateTo = queryModel.PublishDateTo == null ? null : JsonSerializer.Serialize(queryModel.PublishDateTo),
                 MainCategoryId = queryModel.MainCategoryId,
                 ArticleConfig = JsonSerializer.Serialize(articleConfig),
-                ImgProxyPortalSetting = JsonSerializer.Serialize(imgProxyPortalSetting),
+                // Khóa và salt ký ảnh không gửi về trình duyệt, LoadMoreController lấy lại từ cấu hình portal
+                ImgProxyPortalSetting = JsonSerializer.Serialize(new ImgProxyPortalSetting() { ImgProxyEnable = imgProxyPortalSetting.ImgProxyEnable, ImgProxyHost = imgProxyPortalSetting.ImgProxyHost }),
                 ArticleStyle = "ImageTop",
                 NumberOfArticle = res.Content.Count()
             };

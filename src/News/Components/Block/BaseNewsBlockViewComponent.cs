@@ -160,7 +160,7 @@ namespace GALREVAN.PortalModules.News.Components.Block
                     defaultConfig.TitleCategoryCode,
                     dataSortOrder)).ToList();
                 extendArticlesModel = extendArticlesModel.Skip(extendArticlesModel.Count >= defaultConfig.SkipRecordNumber ? defaultConfig.SkipRecordNumber : extendArticlesModel.Count).ToList();
-                if (extendArticlesModel.Count >= numberOfExtendArticle)
+                if (extendArticlesModel.Count > numberOfExtendArticle)
                 {
                     viewModel.ArticlesModel.AddRange(extendArticlesModel.Skip(numberOfExtendFeaturedArticle).Take(numberOfExtendArticle));
                     if (extendArticlesModel.Count > numberOfExtendArticle)

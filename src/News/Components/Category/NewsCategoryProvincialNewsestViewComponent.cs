@@ -122,8 +122,6 @@ namespace GALREVAN.PortalModules.News.Components.Category
                 {
                     ImgProxyEnable = portalSetting.ImgProxyEnable,
                     ImgProxyHost = portalSetting.ImgProxyHost,
-                    ImgProxyKey = portalSetting.ImgProxyKey,
-                    ImgProxySalt = portalSetting.ImgProxySalt,
                 }),
                 ArticleStyle = "ImageTop",
 

@@ -52,14 +52,14 @@ namespace GALREVAN.PortalModules.News.Components.Category
 
             if (category != null && !string.IsNullOrEmpty(category.CompletePath))
             {
-                if (Guid.TryParse(category.CompletePath.Split("/").LastOrDefault(), out var mainCategoryId))
+                if (Guid.TryParse(category.CompletePath.Split("/").FirstOrDefault(), out var mainCategoryId))
                 {
                     var parentCategory = category.Clone();
                     if (mainCategoryId != category.Id)
                     {
                         parentCategory = await GetViewData(
                             async () => category.ParentId.HasValue ? await _portalCategoryService.FindCategoryAsync(GetApplicationId(), mainCategoryId) : category,
-                            "FindCategoryAsync" + mainCategoryId.ToString());
+                            "FindCategoryAsync" + mainCategoryId.ToString()) ?? category;
                     }
                  
                     viewModel.ModuleConfig ??= new List<Framework.Entities.Metadata.MetaField>();

@@ -73,14 +73,14 @@ namespace GALREVAN.PortalModules.News.Components.Category
                     });
                 }
 
-                if (Guid.TryParse(category.CompletePath.Split("/").LastOrDefault(), out var mainCategoryId))
+                if (Guid.TryParse(category.CompletePath.Split("/").FirstOrDefault(), out var mainCategoryId))
                 {
                     var mainCategory = category.Clone();
                     if (mainCategoryId != category.Id)
                     {
                         mainCategory = await GetViewData(
                             async () => category.ParentId.HasValue ? await _portalCategoryService.FindCategoryAsync(GetApplicationId(), mainCategoryId) : category,
-                            "FindCategoryAsync" + mainCategoryId.ToString());
+                            "FindCategoryAsync" + mainCategoryId.ToString()) ?? category;
                     }
 
                     var listRelativeCategory = await GetViewData(

@@ -51,14 +51,14 @@ namespace GALREVAN.PortalModules.News.Components.Category
 
             if (category != null && !string.IsNullOrEmpty(category.CompletePath))
             {
-                var categoryPaths = category.CompletePath.Split("/").LastOrDefault();
+                var categoryPaths = category.CompletePath.Split("/").FirstOrDefault();
                 if (Guid.TryParse(categoryPaths, out Guid mainCategoryId))
                 {
                     var mainCategory = category.Clone();
                     if (mainCategoryId != category.Id)
                     {
                         // Lấy thông tin category cha
-                        mainCategory = await GetViewData(async () => category.ParentId == null ? category : await _portalCategoryService.FindCategoryAsync(GetApplicationId(), mainCategoryId), "FindCategoryAsync" + mainCategoryId.ToString());
+                        mainCategory = await GetViewData(async () => category.ParentId == null ? category : await _portalCategoryService.FindCategoryAsync(GetApplicationId(), mainCategoryId), "FindCategoryAsync" + mainCategoryId.ToString()) ?? category;
                     }
                     // Lấy danh sách các danh mục liên quan
                     var categories = await GetViewData(async () => await _portalCategoryService.GetSubCategoryAsync(GetApplicationId(), mainCategoryId), "GetSubCategoryAsync" + mainCategoryId.ToString());

@@ -125,8 +125,6 @@ namespace GALREVAN.PortalModules.News.Components.Category
                 {
                     ImgProxyEnable = portalSetting.ImgProxyEnable,
                     ImgProxyHost = portalSetting.ImgProxyHost,
-                    ImgProxyKey = portalSetting.ImgProxyKey,
-                    ImgProxySalt = portalSetting.ImgProxySalt,
                 }),
                 ArticleStyle = "ImageTop",
                 NumberOfArticle = res.Content.Count()

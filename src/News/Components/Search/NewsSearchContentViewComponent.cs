@@ -33,7 +33,7 @@ namespace GALREVAN.PortalModules.News.Components.Search
             string type = Request.Query["type"];
             string category = Request.Query["category"];
             string time = Request.Query["time"];
-            int filterType = !string.IsNullOrEmpty(type) ? int.Parse(type) : 0;
+            int filterType = int.TryParse(type, out var typeValue) ? typeValue : 0;
 
             // Tạo filter theo keyword nhập và type article
             Dictionary<string, string> filters = new Dictionary<string, string>();
@@ -46,7 +46,7 @@ namespace GALREVAN.PortalModules.News.Components.Search
             queryModel = new PublishedArticleQueryModel()
             {
                 Filter = JsonConvert.SerializeObject(filters),
-                MainCategoryId = (string.IsNullOrEmpty(category) ? null : Guid.Parse(category)),
+                MainCategoryId = (Guid.TryParse(category, out var categoryId) ? categoryId : null),
                 WorkflowStates = new List<string>() { "Đã xuất bản" },
                 Sort = "-CreatedOnDate",
 
