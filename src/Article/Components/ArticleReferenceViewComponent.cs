@@ -23,7 +23,7 @@ namespace GALREVAN.PortalModules.Article.Components
         {
             var id = HttpContext.Request.Query["articleId"];
             var purgeCache = HttpContext.Request.Query["purgeCache"];
-            if (!System.Guid.TryParse((string)id, out var articleId)) return Content(string.Empty);
+            if (!System.Guid.TryParse(id, out var articleId)) return Content(string.Empty);
 
             var article = await _portalArticleService.FindArticleAsync(this.GetApplicationId(), articleId, purgeCache == "true");
 

@@ -109,14 +109,14 @@ namespace GALREVAN.PortalModules.News.Components.Article
             viewModel.ListBreadcrumb = listBreadcrumb;
 
             #endregion
-            var ps = await GetPortalSetting() as WebPortalSetting;
-            viewModel.HomePageUrl = ps.HomePageUrl;
+            var portalSetting = await GetPortalSetting();
+            viewModel.HomePageUrl = portalSetting.HomePageUrl;
             viewModel.ImgProxyPortalSetting = new ImgProxyPortalSetting()
             {
-                ImgProxyEnable = ps.ImgProxyEnable,
-                ImgProxyHost = ps.ImgProxyHost,
-                ImgProxyKey = ps.ImgProxyKey,
-                ImgProxySalt = ps.ImgProxySalt
+                ImgProxyEnable = portalSetting.ImgProxyEnable,
+                ImgProxyHost = portalSetting.ImgProxyHost,
+                ImgProxyKey = portalSetting.ImgProxyKey,
+                ImgProxySalt = portalSetting.ImgProxySalt
             };
 
             return viewModel;

@@ -44,7 +44,7 @@ namespace GALREVAN.PortalModules.News.Components.Block
             var dataSortOrder = GetMetaFieldValue(viewModel.ModuleConfig, "Sort", "");
             var featuredSort = GetMetaFieldValue(viewModel.ModuleConfig, "FeaturedSort", "");
             var appId = GetApplicationId();
-            var ps = await GetPortalSetting() as WebPortalSetting;
+            var portalSetting = await GetPortalSetting();
             //Khởi tạo Config ban đầu
             if (defaultConfig == null)
             {
@@ -73,10 +73,10 @@ namespace GALREVAN.PortalModules.News.Components.Block
             //Gán config PortalSetting
             ImgProxyPortalSetting imgProxyPortalSetting = new ImgProxyPortalSetting()
             {
-                ImgProxyEnable = ps.ImgProxyEnable,
-                ImgProxyHost = ps.ImgProxyHost,
-                ImgProxyKey = ps.ImgProxyKey,
-                ImgProxySalt = ps.ImgProxySalt
+                ImgProxyEnable = portalSetting.ImgProxyEnable,
+                ImgProxyHost = portalSetting.ImgProxyHost,
+                ImgProxyKey = portalSetting.ImgProxyKey,
+                ImgProxySalt = portalSetting.ImgProxySalt
             };
             //Khởi tạo config cho các Model con (để xử lý phần html)
             defaultConfig.ArticleConfig.ImgProxyPortalSetting = imgProxyPortalSetting;

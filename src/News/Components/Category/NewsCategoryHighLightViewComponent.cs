@@ -29,7 +29,7 @@ namespace GALREVAN.PortalModules.News.Components.Category
             var numberOfHighLightBottom = 4;
 
             var appId = GetApplicationId();
-            var portalSetting = await GetPortalSetting() as WebPortalSetting;
+            var portalSetting = await GetPortalSetting();
 
             defaultConfig = GetModuleSetting<NewsBlockConfigModel>(viewModel.ModuleConfig, defaultConfig);
             defaultConfig.ArticleConfig = GetModuleSetting<ArticleConfigModel>(viewModel.ModuleConfig, defaultConfig.ArticleConfig, "ArticleConfig");

@@ -86,7 +86,7 @@ namespace GALREVAN.PortalModules.News.Components.Category
             viewModel.Code = categoryCode;
             viewModel.PageSize = pageSize;
             viewModel.ListArticleModel = res.Content.ToList();
-            var portalSetting = await GetPortalSetting() as WebPortalSetting;
+            var portalSetting = await GetPortalSetting();
             viewModel.ImgProxyPortalSetting = new ImgProxyPortalSetting()
             {
                 ImgProxyEnable = portalSetting.ImgProxyEnable,

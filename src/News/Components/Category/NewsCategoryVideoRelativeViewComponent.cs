@@ -89,7 +89,7 @@ namespace GALREVAN.PortalModules.News.Components.Category
             viewModel.ShowLead = showLead;
             viewModel.ListArticleModel = res.Content.ToList();
 
-            var portalSetting = await GetPortalSetting() as GALREVAN.PortalMng.Business.Models.WebPortalSetting;
+            var portalSetting = await GetPortalSetting();
             viewModel.ImgProxyPortalSetting = new GALREVAN.PortalMng.Business.Models.ImgProxyPortalSetting
             {
                 ImgProxyEnable = portalSetting!.ImgProxyEnable,

@@ -49,7 +49,7 @@ namespace GALREVAN.PortalModules.News.Components.Trailer
                 );
             viewModel.Trailers = trailers.ToList();
 
-            var portalSetting = await GetPortalSetting() as WebPortalSetting;
+            var portalSetting = await GetPortalSetting();
             viewModel.ImgProxyPortalSetting = new ImgProxyPortalSetting()
             {
                 ImgProxyEnable = portalSetting.ImgProxyEnable,
