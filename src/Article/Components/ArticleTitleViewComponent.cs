@@ -25,12 +25,12 @@ namespace GALREVAN.PortalModules.Article.Components
         }
         public override async Task<IViewComponentResult> InvokeAsync(string moduleViewModel)
         {
-            StringValues articleId = Request.Query["articleId"], purgaCache = Request.Query["purgeCache"];
+            StringValues articleId = Request.Query["articleId"], purgeCache = Request.Query["purgeCache"];
             if (!Guid.TryParse(articleId, out Guid idGuid))
             {
                 return Content(string.Empty);
             }
-            var article = await _portalArticleService.FindArticleAsync(base.GetApplicationId(), idGuid, purgaCache == "true");
+            var article = await _portalArticleService.FindArticleAsync(base.GetApplicationId(), idGuid, purgeCache == "true");
             var viewModel = await Process(moduleViewModel);
             var model = AutoMapperUtils.AutoMap<Base.Models.ModuleViewModel, ArticleTitleViewModel>(viewModel);
             model.ArticleModel = article;

@@ -22,7 +22,7 @@ public class LanguageController : BaseMvcController
     public IActionResult GetLanguage(string lang = "vi")
     {
         lang = System.IO.Path.GetFileName(lang);
-        var fs = System.IO.File.ReadAllText(System.IO.Path.Combine(System.IO.Directory.GetCurrentDirectory(),"wwwroot","i18n",lang+".json"));
-        return Content(fs, "application/json");
+        var content = System.IO.File.ReadAllText(System.IO.Path.Combine(System.IO.Directory.GetCurrentDirectory(),"wwwroot","i18n",lang+".json"));
+        return Content(content, "application/json");
     }
 }

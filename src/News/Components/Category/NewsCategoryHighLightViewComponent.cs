@@ -53,8 +53,8 @@ namespace GALREVAN.PortalModules.News.Components.Category
 
             // load articles featured
             var categoryCode = Request.Query["categoryCode"];
-            string highlightPrefix = "-highlight";
-            string categoryHighLightCode = categoryCode + highlightPrefix ;
+            string highlightSuffix = "-highlight";
+            string categoryHighLightCode = categoryCode + highlightSuffix ;
             var totalRecord = numberOfHighLightMain + numberOfHighLightRight + numberOfHighLightBottom;
 
             List<PortalArticleModel> articlesHighLightMain = new List<PortalArticleModel>();

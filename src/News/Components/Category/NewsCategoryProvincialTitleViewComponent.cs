@@ -54,10 +54,10 @@ namespace GALREVAN.PortalModules.News.Components.Category
             {
                 if (Guid.TryParse(category.CompletePath.Split("/").FirstOrDefault(), out var mainCategoryId))
                 {
-                    var parentCategory = category.Clone();
+                    var mainCategory = category.Clone();
                     if (mainCategoryId != category.Id)
                     {
-                        parentCategory = await GetViewData(
+                        mainCategory = await GetViewData(
                             async () => category.ParentId.HasValue ? await _portalCategoryService.FindCategoryAsync(GetApplicationId(), mainCategoryId) : category,
                             "FindCategoryAsync" + mainCategoryId.ToString()) ?? category;
                     }
@@ -66,11 +66,11 @@ namespace GALREVAN.PortalModules.News.Components.Category
                     viewModel.ModuleConfig.Add(new Framework.Entities.Metadata.MetaField()
                         { FieldName = "CategoryId", FieldValues = category.Id.ToString() });
                     viewModel.ModuleConfig.Add(new Framework.Entities.Metadata.MetaField()
-                        { FieldName = "MainCategoryName", FieldValues = parentCategory.Name });
+                        { FieldName = "MainCategoryName", FieldValues = mainCategory.Name });
                     viewModel.ModuleConfig.Add(new Framework.Entities.Metadata.MetaField()
-                        { FieldName = "MainCategoryUri", FieldValues = parentCategory.SeoUri });
+                        { FieldName = "MainCategoryUri", FieldValues = mainCategory.SeoUri });
                     viewModel.ModuleConfig.Add(new Framework.Entities.Metadata.MetaField()
-                        { FieldName = "Description", FieldValues = parentCategory.Description });
+                        { FieldName = "Description", FieldValues = mainCategory.Description });
                     viewModel.Code = category.Code;
                 }
             }

@@ -60,8 +60,8 @@ namespace GALREVAN.PortalModules.News.Components.Trailer
             articleConfig.ImgProxyPortalSetting = viewModel.ImgProxyPortalSetting;
             articleConfig.ImageProfile = PortalModules.Common.Components.ImageProfileEnum.ImageA2;
 
-            var ViewPath = this.GetViewPath<ModuleViewModel>(defaultViewModel, "NewsTrailer", "NewsTrailer.cshtml");
-            return View(ViewPath, viewModel);
+            var viewPath = this.GetViewPath<ModuleViewModel>(defaultViewModel, "NewsTrailer", "NewsTrailer.cshtml");
+            return View(viewPath, viewModel);
         }
     }
 }
