@@ -67,11 +67,9 @@ namespace GALREVAN.PortalModules.News.Components.Article
             viewModel.CompleteName = mainCategory.CompleteName;
             #region Breadcrumb
 
-            var completeCode = new List<string>();
-            completeCode = mainCategory.CompleteCode.Split("/").ToList();
+            var completeCode = mainCategory.CompleteCode.Split("/").ToList();
 
-            var completeCodeParent = new List<string>();
-            completeCodeParent = completeCode.Take(completeCode.Count - 1).ToList();
+            var completeCodeParent = completeCode.Take(completeCode.Count - 1).ToList();
 
             List<Dictionary<string, string>> listBreadcrumb = new List<Dictionary<string, string>>();
 

@@ -80,9 +80,6 @@ namespace GALREVAN.PortalModules.News.Components.Block
             };
             //Khởi tạo config cho các Model con (để xử lý phần html)
             defaultConfig.ArticleConfig.ImgProxyPortalSetting = imgProxyPortalSetting;
-            defaultConfig.FeaturedArticleConfig.ImageProfile = defaultConfig.FeaturedArticleConfig.ImageProfile;
-            defaultConfig.FeaturedArticleConfig.ImageProfileTablet = defaultConfig.FeaturedArticleConfig.ImageProfileTablet;
-            defaultConfig.FeaturedArticleConfig.ImageProfileMobile = defaultConfig.FeaturedArticleConfig.ImageProfileMobile;
             defaultConfig.FeaturedArticleConfig.ImgProxyPortalSetting = imgProxyPortalSetting;
             if (!string.IsNullOrEmpty(Request.Query["categoryCode"]))
             {
@@ -308,7 +305,7 @@ namespace GALREVAN.PortalModules.News.Components.Block
                 return new List<PortalArticleModel>();
             }
             var listPortalArticleModel = await _portalArticleService.GetTopArticlesByCategoryAsync(appId, categoryCode, dataSortOrder);
-            listPortalArticleModel = listPortalArticleModel.Skip(0).Take(pageSize);
+            listPortalArticleModel = listPortalArticleModel.Take(pageSize);
             return listPortalArticleModel;
         }
     }

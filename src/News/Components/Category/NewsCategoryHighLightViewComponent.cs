@@ -47,8 +47,6 @@ namespace GALREVAN.PortalModules.News.Components.Category
 
             defaultConfig.ArticleConfig.ImgProxyPortalSetting = imgProxyPortalSetting;
             defaultConfig.FeaturedArticleConfig.ImageProfile = Common.Components.ImageProfileEnum.MinSize;
-            defaultConfig.FeaturedArticleConfig.ImageProfileTablet = defaultConfig.FeaturedArticleConfig.ImageProfileTablet;
-            defaultConfig.FeaturedArticleConfig.ImageProfileMobile = defaultConfig.FeaturedArticleConfig.ImageProfileMobile;
             defaultConfig.FeaturedArticleConfig.ImgProxyPortalSetting = imgProxyPortalSetting;
 
             // load articles featured
@@ -75,7 +73,7 @@ namespace GALREVAN.PortalModules.News.Components.Category
             else
             {
                  
-                var articles = (await GetArticlesData(appId, totalRecord - 1, categoryCode, "-PublishStartDate"))
+                var articles = (await GetArticlesData(appId, totalRecord - numberOfHighLightMain, categoryCode, "-PublishStartDate"))
                     ?.ToList();
                 
                 articlesHighLightMain = articlesHighLight.ToList();
@@ -146,7 +144,7 @@ namespace GALREVAN.PortalModules.News.Components.Category
                 return new List<PortalArticleModel>();
             }
             return ((await _portalArticleService.GetTopArticlesByCategoryAsync(
-                       appId, categoryCode, dataSortOrder)).Skip(0)
+                       appId, categoryCode, dataSortOrder))
                    .Take(pageSize));
         }
     }

@@ -51,8 +51,7 @@ namespace GALREVAN.PortalModules.News.Components.Category
 
             if (category != null && !string.IsNullOrEmpty(category.CompletePath))
             {
-                var categoryPaths = category.CompletePath.Split("/").FirstOrDefault();
-                if (Guid.TryParse(categoryPaths, out Guid mainCategoryId))
+                if (Guid.TryParse(category.CompletePath.Split("/").FirstOrDefault(), out Guid mainCategoryId))
                 {
                     var mainCategory = category.Clone();
                     if (mainCategoryId != category.Id)

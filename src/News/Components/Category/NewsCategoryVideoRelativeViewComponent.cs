@@ -85,7 +85,7 @@ namespace GALREVAN.PortalModules.News.Components.Category
                 IsPublish = true
             });
 
-            var showLead = string.IsNullOrEmpty(GetMetaFieldValue(viewModel.ModuleConfig, "ShowLead")) ? true : Convert.ToBoolean(GetMetaFieldValue(viewModel.ModuleConfig, "ShowLead")); ;
+            var showLead = string.IsNullOrEmpty(GetMetaFieldValue(viewModel.ModuleConfig, "ShowLead")) ? true : Convert.ToBoolean(GetMetaFieldValue(viewModel.ModuleConfig, "ShowLead"));
             viewModel.ShowLead = showLead;
             viewModel.ListArticleModel = res.Content.ToList();
 

@@ -104,9 +104,8 @@ public class NewspaperArticleViewComponent : BaseModuleComponent
         var res = await _portalArticleService.GetArticlesPaginationAsync(applicationId, query);
         var defaultViewModel = await Process(moduleViewModel);
         var viewModel = defaultViewModel.AutoMap<ModuleViewModel, NewspaperArticleViewModel>();
-        var tempStyle = GetMetaFieldValue(viewModel.ModuleConfig, "Style", "");
-        NewsBlockConfigModel defaultConfig = null;
-        defaultConfig ??= new NewsBlockConfigModel(tempStyle);
+        var style = GetMetaFieldValue(viewModel.ModuleConfig, "Style", "");
+        var defaultConfig = new NewsBlockConfigModel(style);
 
         defaultConfig = GetModuleSetting<NewsBlockConfigModel>(viewModel.ModuleConfig, defaultConfig);
         defaultConfig.ArticleConfig = GetModuleSetting(
